@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+public class SaveScore : MonoBehaviour {
+
+    
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+        
+    }
+
+    
+}

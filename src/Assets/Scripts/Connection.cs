@@ -1,0 +1,22 @@
+public class Connection
+{
+    public static string id;
+    public static string email;
+    public static string groupCode;
+    public static int score;
+    public static int javability;
+
+    public static bool isLoggedIn
+    {
+        get { return !string.IsNullOrEmpty(id); }
+    }
+
+    public static void LogOut()
+    {
+        id = null;
+        email = null;
+        groupCode = null;
+        score = 0;
+        javability = 0;
+    }
+}

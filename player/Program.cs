@@ -15,7 +15,7 @@ public static class Program
     {
         ["splash"] = () => Add<splash>(),
         ["loading"] = () => Add<loading>(s => typeof(loading).GetField("speed", Private).SetValue(s, 50f)),
-        ["main_menu"] = () => { },
+        ["main_menu"] = () => Add<main_menu>(),
         ["settings"] = () => Add<settings>(),
         ["login"] = () => Add<login>(),
         ["join_group"] = () => Add<Extlogin>(),

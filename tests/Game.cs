@@ -11,6 +11,7 @@ public abstract class Game
     protected Game()
     {
         Environment.SetEnvironmentVariable("CODE2LEARN_SAVES", Path.Combine(Path.GetTempPath(), "code2learn-" + Guid.NewGuid()));
+        Environment.SetEnvironmentVariable("CODE2LEARN_SERVER", "http://127.0.0.1:9");
         Connection.LogOut();
     }
 

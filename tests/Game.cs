@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,10 +22,37 @@ public abstract class Game
         var output = new StringWriter();
         Console.SetOut(output);
         Program.Open(scene);
+        return output + Do(commands);
+    }
+
+    // Goes on in the scene that is loaded.
+    protected static string Do(params string[] commands)
+    {
+        var output = new StringWriter();
+        Console.SetOut(output);
         foreach (var command in commands)
         {
             Program.Do(command);
         }
         return output.ToString();
+    }
+
+    // Clicks the letter buttons (named 0, 1, ...) that spell the word.
+    protected static void Spell(string word)
+    {
+        foreach (var letter in word)
+        {
+            Do("click " + Engine.Objects.First(o => char.IsDigit(o.name[0]) && o.GetComponent<Button>().interactable && o.GetComponent<Text>().text == letter.ToString()).name);
+        }
+    }
+
+    protected static string TextOf(string name)
+    {
+        return GameObject.Find(name).GetComponent<Text>().text;
+    }
+
+    protected static bool Active(string name)
+    {
+        return GameObject.Find(name) != null;
     }
 }

@@ -5,11 +5,6 @@ using Xunit;
 
 public class ModeTests : Game
 {
-    static bool Active(string name)
-    {
-        return GameObject.Find(name) != null;
-    }
-
     static bool On(string name)
     {
         return GameObject.Find(name).GetComponent<Button>().interactable;

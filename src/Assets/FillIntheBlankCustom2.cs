@@ -180,10 +180,10 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 			return;
 		}else {
 			string lara = PlayerPrefs.GetString("freeAnswer"); 
-			string lara1 = lara + "\n" + answertext;
+			string lara1 = lara + "\n" + text;
 
 			string lara2 = PlayerPrefs.GetString("freeAnswer2"); 
-			string lara3 = lara2 + "\n" + text;
+			string lara3 = lara2 + "\n" + answertext;
 
 			PlayerPrefs.SetString ("freeAnswer",lara1);
 			PlayerPrefs.SetString ("freeAnswer2",lara3);

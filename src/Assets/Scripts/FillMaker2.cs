@@ -113,6 +113,7 @@ public class FillMaker2 : MonoBehaviour {
 				choices8.Add(reader.GetString(9));
 				choices9.Add(reader.GetString(10));
 				choices10.Add(reader.GetString(11));
+				q_codeitem.Add(reader.GetInt32(12));
 
 			}
 			CountScrabble = CountScrabble-1 ;
@@ -457,7 +458,7 @@ public class FillMaker2 : MonoBehaviour {
 
 		if(score_act!=0){
 			//store score if got something
-			int value = PlayerPrefs.GetInt("ScoreCustom");
+			int value = PlayerPrefs.GetInt("ScoreOffline");
 			value +=10;
 			if(PlayerPrefs.GetString("Difficulty")=="Survival"){
 				int Saurvivalvalue = PlayerPrefs.GetInt("Survival");
@@ -468,7 +469,7 @@ public class FillMaker2 : MonoBehaviour {
 				Freevalue +=(10);
 				PlayerPrefs.SetInt("FreeMode", Freevalue);
 			}
-			PlayerPrefs.SetInt("ScoreCustom", value);
+			PlayerPrefs.SetInt("ScoreOffline", value);
 
 
 		}

@@ -15,7 +15,7 @@ public class db : MonoBehaviour
     void Start()
     {
         conn = "URI=file:" + Application.dataPath + "/Plugins/code2learndb.db";
-        readers("" + PlayerPrefs.GetInt("Level"));
+        readers("" + PlayerPrefs.GetInt("WeLevel"));
 
     }
 

@@ -51,6 +51,11 @@ public abstract class Game
         return GameObject.Find(name).GetComponent<Text>().text;
     }
 
+    protected static bool On(string name)
+    {
+        return GameObject.Find(name).GetComponent<Button>().interactable;
+    }
+
     protected static bool Active(string name)
     {
         return GameObject.Find(name) != null;

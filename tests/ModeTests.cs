@@ -5,11 +5,6 @@ using Xunit;
 
 public class ModeTests : Game
 {
-    static bool On(string name)
-    {
-        return GameObject.Find(name).GetComponent<Button>().interactable;
-    }
-
     [Fact]
     public void MainMenuOpensFreeOrSurvivalModeWithItsDifficulty()
     {

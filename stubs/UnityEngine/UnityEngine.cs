@@ -252,10 +252,10 @@ namespace UnityEngine
             }
         }
 
-        public static void Call(MonoBehaviour b, string methodName, params object[] args)
+        internal static void Call(MonoBehaviour b, string methodName)
         {
             var method = b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Run(() => method?.Invoke(b, args));
+            Run(() => method?.Invoke(b, null));
         }
 
         public static void Run(Action action)

@@ -80,7 +80,7 @@ namespace UnityEngine.UI
             set
             {
                 this.value = value;
-                var shown = GetComponentInChildren<Text>();
+                var shown = GetComponentInChildren<Text>(true);
                 if (shown != null)
                 {
                     shown.text = value;

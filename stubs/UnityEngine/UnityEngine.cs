@@ -75,14 +75,14 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            var found = GetComponent<T>();
+            var found = includeInactive || activeInHierarchy ? GetComponent<T>() : default(T);
             foreach (var child in transform.children)
             {
                 if (found == null)
                 {
-                    found = child.gameObject.GetComponentInChildren<T>();
+                    found = child.gameObject.GetComponentInChildren<T>(includeInactive);
                 }
             }
             return found;
@@ -115,9 +115,9 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            return gameObject.GetComponentInChildren<T>();
+            return gameObject.GetComponentInChildren<T>(includeInactive);
         }
 
         internal virtual Component Copy(GameObject owner)

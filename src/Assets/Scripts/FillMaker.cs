@@ -336,12 +336,12 @@ public class FillMaker : MonoBehaviour {
 			//ANSWER VERIFICATION
 			
 			//checking Ans1
-			if(input1.GetComponentInChildren<Text>().text != string.Empty){
+			if(input1.GetComponentInChildren<Text>(true).text != string.Empty){
 				string tx =choices1[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input1.GetComponentInChildren<Text>().text == words[q]){
+					if(input1.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -359,12 +359,12 @@ public class FillMaker : MonoBehaviour {
 			}		
 			
 			//checking Ans2
-			if(input2.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input2.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices2[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input2.GetComponentInChildren<Text>().text == words[q]){
+					if(input2.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -379,12 +379,12 @@ public class FillMaker : MonoBehaviour {
 
 			}
 			//checking Ans3
-			if(input3.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input3.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices3[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input3.GetComponentInChildren<Text>().text == words[q]){
+					if(input3.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -400,12 +400,12 @@ public class FillMaker : MonoBehaviour {
 			}
 
 			//checking Ans4
-			if(input4.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input4.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices4[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input4.GetComponentInChildren<Text>().text == words[q]){
+					if(input4.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -420,12 +420,12 @@ public class FillMaker : MonoBehaviour {
 
 			}
 			//checking Ans5
-			if(input5.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input5.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices5[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input5.GetComponentInChildren<Text>().text == words[q]){
+					if(input5.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -441,12 +441,12 @@ public class FillMaker : MonoBehaviour {
 			}
 			
 			//checking Ans6
-			if(input6.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input6.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices6[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input6.GetComponentInChildren<Text>().text == words[q]){
+					if(input6.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -461,12 +461,12 @@ public class FillMaker : MonoBehaviour {
 
 			}
 			//checking Ans7
-			if(input7.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input7.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices7[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input7.GetComponentInChildren<Text>().text == words[q]){
+					if(input7.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -482,12 +482,12 @@ public class FillMaker : MonoBehaviour {
 			}
 
 			//checking Ans8
-			if(input8.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input8.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices8[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input8.GetComponentInChildren<Text>().text == words[q]){
+					if(input8.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -502,12 +502,12 @@ public class FillMaker : MonoBehaviour {
 
 			}
 			//checking Ans9
-			if(input9.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input9.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices9[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input9.GetComponentInChildren<Text>().text == words[q]){
+					if(input9.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}
@@ -522,12 +522,12 @@ public class FillMaker : MonoBehaviour {
 
 			}
 			//checking Ans10
-			if(input10.GetComponentInChildren<Text>().text != string.Empty && _>0){
+			if(input10.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
 				string tx =choices10[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
 				for (int q  = 0;q<words.Length;q++){
-					if(input10.GetComponentInChildren<Text>().text == words[q]){
+					if(input10.GetComponentInChildren<Text>(true).text == words[q]){
 						m=true;
 					}
 				}

@@ -67,7 +67,9 @@ public class OnlineTests : Game
         Assert.False(Active("LoadingPanel"));
         Do("call CloseWindows");
         Assert.False(Active("notYetPanel"));
-        Assert.Contains("Loaded scene main_menu", Do("type txtPwd javajava", "call Login"));
+        var login = Do("type txtPwd javajava", "call Login");
+        Assert.Contains("Loaded scene main_menu", login);
+        Assert.DoesNotContain("javajava", login);
         Assert.Equal("ana@school.example 18050 1 1", string.Join(" ", new[] { "txtEmail", "Club_Code", "stud_dataID", "club_ID" }.Select(PlayerPrefs.GetString)));
         Assert.Equal(1, PlayerPrefs.GetInt("onLine_now"));
         Assert.Contains("Loaded scene main_menu", Play("join_group", "call CancelLogin"));

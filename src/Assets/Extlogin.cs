@@ -12,7 +12,7 @@ public class Extlogin : MonoBehaviour {
     public GameObject notYetPanel;
     public Button btnLogin;
     public Button btnCancel;
-    string viewLoginUrl = "http://quizportal.example/mobile/login.php?";
+    string viewLoginUrl = "https://quizportal.example/mobile/login.php?";
 
     public void Login()
     {
@@ -56,9 +56,12 @@ public class Extlogin : MonoBehaviour {
     {
         LoadingPanel.SetActive(true);
         string javaability = string.Empty + PlayerPrefs.GetInt("JavaAbility");
-        string post_url = viewLoginUrl  + "email=" + WWW.EscapeURL(txtEmail.text) + "&pwd=" + WWW.EscapeURL(txtPwd.text) + "&javaability=" + javaability ;
+        WWWForm form = new WWWForm();
+        form.AddField("email", txtEmail.text);
+        form.AddField("pwd", txtPwd.text);
+        form.AddField("javaability", javaability);
         Debug.Log(viewLoginUrl + "email=" + WWW.EscapeURL(txtEmail.text) + "&javaability=" + javaability);
-        WWW hs_post = new WWW(post_url);
+        WWW hs_post = new WWW(viewLoginUrl, form);
         yield return hs_post;
         if (hs_post.error != null)
         {

@@ -49,7 +49,7 @@ public class QuizServer
             string body;
             try
             {
-                body = Answer(request.Url.AbsolutePath, fields, post);
+                body = Answer(request.Url.AbsolutePath, fields);
                 context.Response.StatusCode = body == null ? 404 : 200;
             }
             catch (Exception e)
@@ -64,7 +64,7 @@ public class QuizServer
         }
     }
 
-    string Answer(string page, NameValueCollection q, bool post)
+    string Answer(string page, NameValueCollection q)
     {
         switch (page)
         {
@@ -83,7 +83,7 @@ public class QuizServer
             case "/mobile/login.php":
                 var user = Rows("SELECT stud_dataID, club_code, club_ID FROM student JOIN club USING (club_ID) WHERE stud_Email = @0 AND stud_Pwd = @1",
                     q["email"], q["pwd"]);
-                if (post)
+                if (q["javaability"] == null)
                 {
                     return user.Count == 0 ? "2" : "0\t" + user[0]["stud_dataID"] + "\t" + user[0]["club_code"];
                 }

@@ -72,6 +72,14 @@ public class OfflineTests : Game
         Assert.Equal("1", TextOf("numberText"));
         Assert.Contains("Loaded scene main_menu", Do("call BacktoHome"));
         Assert.Contains("Loaded scene free_final", Play("FillIntheBlank", "key Escape"));
+        PlayerPrefs.SetInt("WeLevel", 3);
+        var lastLetters = "";
+        for (int i = 0; i < 20; i++)
+        {
+            Play("FillIntheBlank");
+            lastLetters += TextOf("5");
+        }
+        Assert.NotEqual("GGGGGGGGGGGGGGGGGGGG", lastLetters);
     }
 
     [Fact]

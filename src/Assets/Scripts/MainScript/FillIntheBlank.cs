@@ -62,7 +62,7 @@ public class FillIntheBlank : MonoBehaviour
 
         while (word.Length > 0)
         {
-            int Index = UnityEngine.Random.Range(0, word.Length - 1);
+            int Index = UnityEngine.Random.Range(0, word.Length);
             ScrambledWord[length] = word[Index];
             word = word.Substring(0, Index) + word.Substring(Index + 1);
             length++;

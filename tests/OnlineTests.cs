@@ -123,6 +123,21 @@ public class OnlineTests : Game
     }
 
     [Fact]
+    public void AnActivityGoesPastTheKindsItHasNoQuestionsOfAndScoresEachChoiceOnItsOwn()
+    {
+        PlayerPrefs.SetInt("act_ID", 3);
+        var output = Play("Quiz", "wait 0.1");
+        Assert.Contains("Loaded scene Quiz3", output);
+        Assert.DoesNotContain("Exception", output);
+        PlayerPrefs.SetInt("act_ID", 4);
+        Play("Quiz2", "wait 0.1", "call ChoiceB");
+        Assert.Equal("WHICH OF THESE ARE LOOPS?", TextOf("Label"));
+        Assert.True(On("btnB"));
+        Do("call ChoiceB", "call ChoiceD");
+        Assert.Equal(2, PlayerPrefs.GetInt("ScoreCustom"));
+    }
+
+    [Fact]
     public void LeaderboardsSendThePlayersScoresAndListTheBoardBothWays()
     {
         PlayerPrefs.SetString("fname", "Dee");
@@ -159,9 +174,11 @@ public class OnlineTests : Game
         JoinClub();
         Assert.Contains("There was an error posting the high score", Play("join_group", "call Login"));
         Assert.False(Active("LoadingPanel"));
-        foreach (var scene in new[] { "CheckCount", "CheckActivity", "leaderboards", "Quiz2", "Result" })
+        foreach (var scene in new[] { "CheckCount", "CheckActivity", "leaderboards", "Quiz", "Quiz2", "Result" })
         {
-            Assert.Contains("There was an error posting the high score", Play(scene, "wait 1.1"));
+            var output = Play(scene, "wait 1.1");
+            Assert.Contains("There was an error posting the high score", output);
+            Assert.DoesNotContain("Exception", output);
             Assert.False(Active("LoadingPanel"), scene);
         }
     }

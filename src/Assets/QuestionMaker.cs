@@ -53,6 +53,7 @@ public class QuestionMaker : MonoBehaviour {
         {
             LoadingPanel.SetActive(false);
             print("There was an error posting the high score: " + hs_post.error);
+            yield break;
         }
         else
         {
@@ -64,6 +65,7 @@ public class QuestionMaker : MonoBehaviour {
             {
                 Application.LoadLevel("Quiz3");
                 Debug.Log("Youre Score" + PlayerPrefs.GetInt("ScoreCustom"));
+                yield break;
             }
             else
             {
@@ -210,7 +212,7 @@ public class QuestionMaker : MonoBehaviour {
     }
     #endregion
     public void ChoiceA() {
-        if (flagtext == 1) {
+        if (flagtext == 1 || !answertext.Contains("A")) {
             if (answertext.Contains("A"))
             {
                 countScore = countScore + 1;
@@ -219,7 +221,7 @@ public class QuestionMaker : MonoBehaviour {
                 DestroyAll();
             }
         }
-        if (flagtext == 2)
+        else if (flagtext == 2)
         {
             if (answertext.Contains("A"))
             {
@@ -228,7 +230,7 @@ public class QuestionMaker : MonoBehaviour {
                 btnA.interactable = false;
             }
         }
-        if (flagtext == 3)
+        else if (flagtext == 3)
         {
             if (answertext.Contains("A"))
             {
@@ -241,7 +243,7 @@ public class QuestionMaker : MonoBehaviour {
     }
     public void ChoiceB()
     {
-        if (flagtext == 1)
+        if (flagtext == 1 || !answertext.Contains("B"))
         {
             if (answertext.Contains("B"))
             {
@@ -253,7 +255,7 @@ public class QuestionMaker : MonoBehaviour {
                 DestroyAll();
             }
         }
-        if (flagtext == 2)
+        else if (flagtext == 2)
         {
             if (answertext.Contains("B"))
             {
@@ -262,7 +264,7 @@ public class QuestionMaker : MonoBehaviour {
                 btnB.interactable = false;
             }
         }
-        if (flagtext == 3)
+        else if (flagtext == 3)
         {
             if (answertext.Contains("B"))
             {
@@ -274,7 +276,7 @@ public class QuestionMaker : MonoBehaviour {
     }
     public void ChoiceC()
     {
-        if (flagtext == 1)
+        if (flagtext == 1 || !answertext.Contains("C"))
         {
             if (answertext.Contains("C"))
             {
@@ -286,7 +288,7 @@ public class QuestionMaker : MonoBehaviour {
                 DestroyAll();
             }
         }
-        if (flagtext == 2)
+        else if (flagtext == 2)
         {
             if (answertext.Contains("C"))
             {
@@ -295,7 +297,7 @@ public class QuestionMaker : MonoBehaviour {
                 btnC.interactable = false;
             }
         }
-        if (flagtext == 3)
+        else if (flagtext == 3)
         {
             if (answertext.Contains("C"))
             {
@@ -316,7 +318,7 @@ public class QuestionMaker : MonoBehaviour {
 
     public void ChoiceD()
     {
-        if (flagtext == 1)
+        if (flagtext == 1 || !answertext.Contains("D"))
         {
             if (answertext.Contains("D"))
             {
@@ -328,7 +330,7 @@ public class QuestionMaker : MonoBehaviour {
                 DestroyAll();
             }
         }
-        if (flagtext == 2)
+        else if (flagtext == 2)
         {
             if (answertext.Contains("D"))
             {
@@ -337,7 +339,7 @@ public class QuestionMaker : MonoBehaviour {
                 btnD.interactable = false;
             }
         }
-        if (flagtext == 3)
+        else if (flagtext == 3)
         {
             if (answertext.Contains("D"))
             {

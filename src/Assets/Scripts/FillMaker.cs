@@ -70,6 +70,10 @@ public class FillMaker : MonoBehaviour {
 			Debug.Log(hs_post.text);
 			JSONNode N =  JSON.Parse(hs_post.text);
 			CountScrabble = N["scores"].Count-1;
+			if(N["scores"].Count==0){
+				NextPanel.SetActive(true);
+				yield break;
+			}
 			for (int i =0;i<N["scores"].Count;i++){
 				question.Add(N["scores"][i]["question_codeQ"]);
 				

@@ -70,12 +70,18 @@ public class FillIntheBlankCustom : MonoBehaviour
         {
             LoadingPanel.SetActive(false);
             print("There was an error posting the high score: " + hs_post.error);
+            yield break;
         }
         else
         {
             LoadingPanel.SetActive(false);
             var N = JSON.Parse(hs_post.text);
             CountScrabble = N["scores"].Count-1;
+            if (N["scores"].Count == 0)
+            {
+                Application.LoadLevel("Quiz2");
+                yield break;
+            }
             for (int i = 0; i < N["scores"].Count; i++)
             {
                 Text.Add(N["scores"][i]["scramble_Word"]);
@@ -132,7 +138,7 @@ public class FillIntheBlankCustom : MonoBehaviour
 
         while (word.Length > 0)
         {
-            int Index = UnityEngine.Random.Range(0, word.Length - 1);
+            int Index = UnityEngine.Random.Range(0, word.Length);
             ScrambledWord[length] = word[Index];
             word = word.Substring(0, Index) + word.Substring(Index + 1);
             length++;

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -52,6 +54,20 @@ public class OfflineTests : Game
         Assert.Equal(0, PlayerPrefs.GetInt("FreeMode"));
         Assert.Equal(3, PlayerPrefs.GetInt("SurLevel"));
         Assert.Equal(1, PlayerPrefs.GetInt("WeLevel"));
+    }
+
+    [Fact]
+    public void ABundledDatabaseThatCouldNotBeReadIsCopiedAtTheNextStart()
+    {
+        PlayerPrefs.SetInt("WeLevel", 1);
+        foreach (var scene in new[] { "OfflineQuiz", "OfflineMCQ", "OfflineFill" })
+        {
+            File.Delete(Path.Combine(Application.persistentDataPath, "code2learndb.db"));
+            Environment.SetEnvironmentVariable("CODE2LEARN_DATA", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+            Play(scene);
+            Environment.SetEnvironmentVariable("CODE2LEARN_DATA", null);
+            Assert.DoesNotContain("Exception", Play(scene));
+        }
     }
 
     [Fact]

@@ -58,6 +58,10 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 			
 			WWW loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/" + DBName);
 			while(!loadDb.isDone) { }
+			if (loadDb.error != null) {
+				Debug.LogWarning(loadDb.error);
+				return;
+			}
 			// then save to Application.persistentDataPath
 			File.WriteAllBytes(filepath, loadDb.bytes);
 		}

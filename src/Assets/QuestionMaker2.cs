@@ -43,6 +43,11 @@ public class QuestionMaker2 : MonoBehaviour {
             Debug.LogWarning("File \"" + filepath + "\" does not exist. Attempting to create from \"" + Application.dataPath + "!/assets/" + filename);
             WWW loadDB = new WWW("jar:file://" + Application.dataPath + "!/assets/" + filename);
             while (!loadDB.isDone) { }
+            if (loadDB.error != null)
+            {
+                Debug.LogWarning(loadDB.error);
+                return;
+            }
             File.WriteAllBytes(filepath, loadDB.bytes);
         }
         conn = "URI=file:" + filepath;
@@ -90,13 +95,14 @@ public class QuestionMaker2 : MonoBehaviour {
             dbconn.Close();
             dbconn = null;
         }
-        if ((MinCount < (CountScrabble)))
+        if ((MinCount <= (CountScrabble)))
         {
 
         }
         else {
             Application.LoadLevel("OfflineFill");
             Debug.Log("Youre Score" + PlayerPrefs.GetInt("ScoreOffline"));
+            return;
         }
         Label.GetComponent<Text>().text = question[MinCount].ToUpper();
         buttonA.GetComponentInChildren<Text>().text = choicesA[MinCount].ToUpper();

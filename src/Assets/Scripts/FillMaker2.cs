@@ -63,6 +63,10 @@ public class FillMaker2 : MonoBehaviour {
 			WWW loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/"+filename);  // this is the path to your StreamingAssets in android
 			// then save to Application.persistentDataPath
 			while (!loadDb.isDone) {}
+			if(loadDb.error != null){
+				Debug.LogWarning(loadDb.error);
+				return;
+			}
 			File.WriteAllBytes(filepath, loadDb.bytes);
 
 		}

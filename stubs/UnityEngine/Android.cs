@@ -1,7 +1,8 @@
 // Stand-in for the phone's Android calls (not Android): UnityPlayer's currentActivity runs what runOnUiThread is
 // given at once; an AlertDialog$Builder keeps what it is set; show prints the dialog, and Press (the player's
-// "dialog" command) presses one of its buttons.
+// "dialog" command) presses one of its buttons, whose listener runs on a thread of its own, as on Android's UI thread.
 using System.Collections.Generic;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -56,7 +57,9 @@ namespace UnityEngine
                 {
                     var dialog = shown;
                     shown = null;
-                    ((AndroidJavaProxy)dialog.calls[kind][1]).Invoke("onClick", new object[] { dialog, kind == "setPositiveButton" ? -1 : -2 });
+                    var ui = new Thread(() => Engine.Run(() => ((AndroidJavaProxy)dialog.calls[kind][1]).Invoke("onClick", new object[] { dialog, kind == "setPositiveButton" ? -1 : -2 })));
+                    ui.Start();
+                    ui.Join();
                 }
             }
         }

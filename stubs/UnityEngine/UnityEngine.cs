@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -200,6 +201,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<IEnumerator> routines = new List<IEnumerator>();
         internal static string pending;
+        internal static Thread main;
         internal static double time;
         public static KeyCode key;
 
@@ -217,6 +219,7 @@ namespace UnityEngine
                 Console.WriteLine("Scene '" + scene + "' is not in the player's table: nothing loads");
                 return;
             }
+            main = Thread.CurrentThread;
             objects.Clear();
             routines.Clear();
             pending = null;
@@ -478,6 +481,10 @@ namespace UnityEngine.SceneManagement
     {
         public static void LoadScene(string sceneName)
         {
+            if (Thread.CurrentThread != Engine.main)
+            {
+                throw new InvalidOperationException("LoadScene can only be called from the main thread");
+            }
             Engine.pending = sceneName;
         }
     }

@@ -28,7 +28,6 @@ public class login : MonoBehaviour
         {
             mDialog.mYesPressed = true;
             mDialog.mNoPressed = false;
-            SceneManager.LoadScene("settings");
         }
     }
 
@@ -52,6 +51,14 @@ public class login : MonoBehaviour
     private bool mYesPressed = false;
     private bool mNoPressed = false;
     private string mMessage = "Do you want to cancel login?";
+
+    void Update()
+    {
+        if (mYesPressed)
+        {
+            SceneManager.LoadScene("settings");
+        }
+    }
 
     public void Login()
     {
@@ -78,7 +85,7 @@ public class login : MonoBehaviour
 
         yield return www;
 
-        if (www.text[0] == '0')
+        if (www.text.StartsWith("0"))
         {
             Connection.id = www.text.Split('\t')[1];
             Connection.email = txtEmail.text;

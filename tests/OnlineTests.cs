@@ -141,11 +141,11 @@ public class OnlineTests : Game
     public void LeaderboardsSendThePlayersScoresAndListTheBoardBothWays()
     {
         PlayerPrefs.SetString("fname", "Dee");
-        PlayerPrefs.SetString("lname", "Lim");
+        PlayerPrefs.SetString("lname", "Lim & Tan");
         PlayerPrefs.SetInt("FreeMode", 200);
         Play("leaderboards", "wait 0.1", "call DESC");
-        Assert.Equal("1.) Dee  Lim: 200\n2.) Carla M Santos: 150\n3.) Ben A Reyes: 90\n", TextOf("txtScore"));
-        Assert.Equal("3.) Ben A Reyes: 90\n2.) Carla M Santos: 150\n1.) Dee  Lim: 200\n", TextOf("txtScore2"));
+        Assert.Equal("1.) Dee  Lim & Tan: 200\n2.) Carla M Santos: 150\n3.) Ben A Reyes: 90\n", TextOf("txtScore"));
+        Assert.Equal("3.) Ben A Reyes: 90\n2.) Carla M Santos: 150\n1.) Dee  Lim & Tan: 200\n", TextOf("txtScore2"));
         Assert.Equal(new[] { false, true }, new[] { Active("gtxtScore"), Active("gtxtScore2") });
         Do("call ASC");
         Assert.Equal(new[] { true, false }, new[] { Active("gtxtScore"), Active("gtxtScore2") });

@@ -54,7 +54,7 @@ public class LeaderBoardManager : MonoBehaviour {
         string JavaAbility = string.Empty + PlayerPrefs.GetInt("JavaAbility");
         string Survival = string.Empty + PlayerPrefs.GetInt("Survival");
         string FreeMode = string.Empty + PlayerPrefs.GetInt("FreeMode");
-        string post_url = saveLeaderBoardUrl + "fname=" + fname + "&mi=" + mi + "&lname=" + lname +
+        string post_url = saveLeaderBoardUrl + "fname=" + WWW.EscapeURL(fname) + "&mi=" + WWW.EscapeURL(mi) + "&lname=" + WWW.EscapeURL(lname) +
             "&JavaAbility=" + JavaAbility + "&free=" + FreeMode + "&survival=" + Survival;
         Debug.Log(post_url);
         WWW hs_post = new WWW(post_url);

@@ -43,11 +43,11 @@ public class mcq_provider : MonoBehaviour
         form.AddField("stud_Score", Connection.score);
         form.AddField("stud_javaBility", Connection.javability + 15);
 
-        WWW data = new WWW("http://localhost/code2learn/mcq_score.php", form);
+        WWW data = new WWW("https://learnquiz.example/code2learn/mcq_score.php", form);
 
         yield return data;
 
-        if (data.text[0] == '0')
+        if (data.text.StartsWith("0"))
         {
             Debug.Log("Data is now submitted to the server");
         }

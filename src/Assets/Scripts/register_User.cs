@@ -70,7 +70,7 @@ public class register_User : MonoBehaviour
             txtPwd.text.Length >= 8 &&
             txtFname.text.Length >= 2 &&
             txtLname.text.Length >= 2 &&
-            cmbGnd.value >= 0 && txtStudDOB.text.Length >= 0);
+            cmbGnd.value >= 0 && txtStudDOB.text.Length > 0);
     }
 
 }

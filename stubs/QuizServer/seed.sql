@@ -16,7 +16,8 @@ CREATE TABLE leaderboard (first_name TEXT, middle_name TEXT, last_name TEXT, Jav
 INSERT INTO club VALUES (1, '18050'), (2, '18051');
 INSERT INTO student (stud_dataID, stud_Email, stud_Pwd, stud_FirstName, stud_LastName, stud_Gnd, stud_dob, club_ID)
   VALUES (1, 'ana@school.example', 'javajava', 'Ana', 'Cruz', 1, '2005-04-01', 1);
-INSERT INTO activity VALUES (1, 1, 'Java Basics', 'Remembering', 3), (2, 1, 'Loops', 'Analytical', 1), (3, 1, 'Objects', 'Remembering', 2), (4, 2, 'Keywords', 'Remembering', 1);
+INSERT INTO activity VALUES (1, 1, 'Java Basics', 'Remembering', 3), (2, 1, 'Loops', 'Analytical', 1), (3, 1, 'Objects', 'Remembering', 2),
+  (4, 2, 'Keywords', 'Remembering', 1);
 INSERT INTO scramble VALUES (1, 'java', 'The language this game teaches', 'Remembering'), (1, 'class', 'A blueprint for objects', 'Remembering'),
   (2, 'while', 'Loops as long as its condition holds', 'Analytical'), (2, 'break', 'Leaves a loop at once', 'Remembering');
 INSERT INTO mcq VALUES

@@ -181,7 +181,7 @@ public static class Program
                     var shown = go.GetComponent<Text>();
                     var input = go.GetComponent<InputField>();
                     var pressable = go.GetComponent<Button>();
-                    Console.WriteLine("  " + go.name + (shown != null ? " text \"" + shown.text.Replace("\n", "\\n") + "\"" : "")
+                    Console.WriteLine("  " + go.name + (shown != null ? " text \"" + shown.text?.Replace("\n", "\\n") + "\"" : "")
                         + (input != null ? " input \"" + input.text + "\"" : "") + (pressable == null ? "" : pressable.interactable ? " button on" : " button off"));
                 }
                 return;

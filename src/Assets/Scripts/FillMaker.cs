@@ -330,7 +330,7 @@ public class FillMaker : MonoBehaviour {
 
 	public void submitQuestion(){
 		// counter of correct answers in a row
-		int _ = 0;
+		int correctInRow = 0;
 		int score_act = 0;
 
 
@@ -350,12 +350,12 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 				
 
@@ -363,7 +363,7 @@ public class FillMaker : MonoBehaviour {
 			}		
 			
 			//checking Ans2
-			if(input2.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input2.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices2[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -373,17 +373,17 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
 			//checking Ans3
-			if(input3.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input3.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices3[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -393,18 +393,18 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
 
 			//checking Ans4
-			if(input4.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input4.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices4[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -414,17 +414,17 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
 			//checking Ans5
-			if(input5.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input5.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices5[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -434,18 +434,18 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
 			
 			//checking Ans6
-			if(input6.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input6.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices6[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -455,17 +455,17 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
 			//checking Ans7
-			if(input7.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input7.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices7[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -475,18 +475,18 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
 
 			//checking Ans8
-			if(input8.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input8.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices8[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -496,17 +496,17 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
 			//checking Ans9
-			if(input9.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input9.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices9[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -516,17 +516,17 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
 			//checking Ans10
-			if(input10.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+			if(input10.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 				string tx =choices10[MinCount];
 				string[] words = tx.Split(char.Parse(";"));
 				bool m= false;
@@ -536,12 +536,12 @@ public class FillMaker : MonoBehaviour {
 					}
 				}
 				if(m){
-					_ = _+1;
+					correctInRow = correctInRow+1;
 					score_act = score_act+1;
 				}
 				else{
 					score_act = 0;
-					_ = 0;
+					correctInRow = 0;
 				}
 
 			}
@@ -562,12 +562,12 @@ public class FillMaker : MonoBehaviour {
 				Debug.Log("Remembering score is "+ value);
 			}
 		}
-		if(_==0){
+		if(correctInRow==0){
 			
 
 		}else{
 			int value = PlayerPrefs.GetInt("ScoreCustom");
-			value +=(_);
+			value +=(correctInRow);
 			PlayerPrefs.SetInt("ScoreCustom", value);
 
 		}

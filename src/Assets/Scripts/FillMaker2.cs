@@ -258,7 +258,7 @@ public class FillMaker2 : MonoBehaviour {
 
 
 		// counter of correct answers in a row
-		int _ = 0;
+		int correctInRow = 0;
 		int score_act = 0;
 
 
@@ -275,18 +275,18 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}		
 			
 		//checking Ans2
-		if(input2.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input2.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices2[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -296,16 +296,16 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}		//checking Ans3
-		if(input3.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input3.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices3[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -315,16 +315,16 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}		//checking Ans4
-		if(input4.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input4.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices4[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -334,16 +334,16 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}		//checking Ans5
-		if(input5.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input5.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices5[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -353,18 +353,18 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}
 			
 		//checking Ans6
-		if(input6.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input6.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices6[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -374,16 +374,16 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}		//checking Ans7
-		if(input7.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input7.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices7[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -393,16 +393,16 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}		//checking Ans8
-		if(input8.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input8.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices8[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -412,16 +412,16 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}		//checking Ans9
-		if(input9.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input9.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices9[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -431,16 +431,16 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}		//checking Ans10
-		if(input10.GetComponentInChildren<Text>(true).text != string.Empty && _>0){
+		if(input10.GetComponentInChildren<Text>(true).text != string.Empty && correctInRow>0){
 			string tx =choices10[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
 			bool m= false;
@@ -450,12 +450,12 @@ public class FillMaker2 : MonoBehaviour {
 				}
 			}
 			if(m){
-				_ = _+1;
+				correctInRow = correctInRow+1;
 				score_act = score_act+1;
 			}
 			else{
 				score_act = 0;
-				_ = 0;
+				correctInRow = 0;
 			}
 
 		}

@@ -80,9 +80,9 @@ public class Extlogin : MonoBehaviour {
             {
                 LoadingPanel.SetActive(false);
                 PlayerPrefs.SetString("txtEmail",txtEmail.text);
-                PlayerPrefs.SetString("Club_Code", (string)item["users"][0]["club_code"]);
-                PlayerPrefs.SetString("stud_dataID", (string)item["users"][0]["stud_dataID"]);
-                PlayerPrefs.SetString("club_ID", (string)item["users"][0]["club_ID"]);
+                PlayerPrefs.SetString("Club_Code", item["users"][0]["club_code"]);
+                PlayerPrefs.SetString("stud_dataID", item["users"][0]["stud_dataID"]);
+                PlayerPrefs.SetString("club_ID", item["users"][0]["club_ID"]);
                 PlayerPrefs.SetInt("onLine_now", 1);
                 Application.LoadLevel("main_menu");
 				Debug.Log("Good To Know");

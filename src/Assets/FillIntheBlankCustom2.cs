@@ -79,7 +79,7 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 	}
 	void execute(string query)
 	{
-		using (dbconn = (IDbConnection)new SqliteConnection(conn)) {
+		using (dbconn = new SqliteConnection(conn)) {
 			dbconn.Open(); //Open connection to the database.
 			
 			dbcmd = dbconn.CreateCommand(); // Create SQL command
@@ -102,7 +102,7 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 
 	void readers(string id){
 		//creating new db connection
-		using (dbconn = (IDbConnection)new SqliteConnection(conn)) {
+		using (dbconn = new SqliteConnection(conn)) {
 			dbconn.Open(); //Open connection to the database.
 			dbcmd = dbconn.CreateCommand(); // Create SQL command
 			sqlQuery = "SELECT * FROM qscram where level = @level";
@@ -222,7 +222,7 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 			go.transform.SetParent (ParentPanel);
 			go.name = Convert.ToString(i);
 			go.GetComponentInChildren<Text>().text = Convert.ToString(a[i]);
-			go.GetComponent<Button>().onClick.AddListener(() => { this.OnButtonClick(go.name, go.GetComponentInChildren<Text>().text.ToString()); });
+			go.GetComponent<Button>().onClick.AddListener(() => { this.OnButtonClick(go.name, go.GetComponentInChildren<Text>().text); });
 			Debug.Log(Convert.ToString(a[i]));
 		}
 	}

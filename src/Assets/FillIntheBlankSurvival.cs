@@ -48,8 +48,7 @@ public class FillIntheBlankSurvival : MonoBehaviour {
 		HintAvail.GetComponent<Text> ().text = "x "+PlayerPrefs.GetInt ("Hint");
 		HintLabel.GetComponent<Text> ().text = hint;
 		text = text.ToUpper ();
-		string scramble1 = ScrambleWord (text);
-		getQuestion (scramble1);
+		getQuestion (ScrambleWord (text));
 		
 	}
 	void ViewHint(){
@@ -113,7 +112,7 @@ public class FillIntheBlankSurvival : MonoBehaviour {
 			go.transform.SetParent (ParentPanel);
 			go.name = Convert.ToString(i);
 			go.GetComponentInChildren<Text>().text = Convert.ToString(a[i]);
-			go.GetComponent<Button>().onClick.AddListener(() => { this.OnButtonClick(go.name, go.GetComponentInChildren<Text>().text.ToString()); });
+			go.GetComponent<Button>().onClick.AddListener(() => { this.OnButtonClick(go.name, go.GetComponentInChildren<Text>().text); });
 			Debug.Log(Convert.ToString(a[i]));
 		}
 	}
@@ -140,7 +139,7 @@ public class FillIntheBlankSurvival : MonoBehaviour {
 	}
 	void readers(string id){
 		//creating new db connection
-		using (dbconn = (IDbConnection)new SqliteConnection(conn)) {
+		using (dbconn = new SqliteConnection(conn)) {
 			dbconn.Open(); //Open connection to the database.
 			
 			dbcmd = dbconn.CreateCommand(); // Create SQL command

@@ -48,9 +48,9 @@ public class LeaderBoardManager : MonoBehaviour {
     IEnumerator SaveLeaderBoard()
     {
         LoadingPanel.SetActive(true);
-        string fname = string.Empty + PlayerPrefs.GetString("fname");
-        string mi = string.Empty + PlayerPrefs.GetString("mi");
-        string lname = string.Empty + PlayerPrefs.GetString("lname");
+        string fname = PlayerPrefs.GetString("fname");
+        string mi = PlayerPrefs.GetString("mi");
+        string lname = PlayerPrefs.GetString("lname");
         string JavaAbility = string.Empty + PlayerPrefs.GetInt("JavaAbility");
         string Survival = string.Empty + PlayerPrefs.GetInt("Survival");
         string FreeMode = string.Empty + PlayerPrefs.GetInt("FreeMode");

@@ -71,14 +71,14 @@ public class QuestionMaker : MonoBehaviour {
             {
 				for (int index = 0; index < item["scores"].Count; index++)
 				{
-					question.Add((string)item["scores"][index]["mcq_question"]);
-					choicesA.Add((string)item["scores"][index]["mcq_choiceA"]);
-					choicesB.Add((string)item["scores"][index]["mcq_choiceB"]);
-					choicesC.Add((string)item["scores"][index]["mcq_choiceC"]);
-					choicesD.Add((string)item["scores"][index]["mcq_choiceD"]);
-					Answer.Add((string)item["scores"][index]["mcq_correctAnswer"]);
-					flag.Add((int)item["scores"][index]["flag"]);
-					Category.Add((string)item["scores"][index]["category"]);
+					question.Add(item["scores"][index]["mcq_question"]);
+					choicesA.Add(item["scores"][index]["mcq_choiceA"]);
+					choicesB.Add(item["scores"][index]["mcq_choiceB"]);
+					choicesC.Add(item["scores"][index]["mcq_choiceC"]);
+					choicesD.Add(item["scores"][index]["mcq_choiceD"]);
+					Answer.Add(item["scores"][index]["mcq_correctAnswer"]);
+					flag.Add(item["scores"][index]["flag"]);
+					Category.Add(item["scores"][index]["category"]);
 				}
             }
         }

@@ -36,8 +36,8 @@ public class QuestionMaker2 : MonoBehaviour {
 
     void Start()
     {
-        string filepath = Application.persistentDataPath + "/" + "code2learndb.db";
         string filename = "code2learndb.db";
+        string filepath = Application.persistentDataPath + "/" + filename;
         if (!File.Exists(filepath))
         {
             Debug.LogWarning("File \"" + filepath + "\" does not exist. Attempting to create from \"" + Application.dataPath + "!/assets/" + filename);

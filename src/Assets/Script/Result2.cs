@@ -60,7 +60,6 @@ public class Result2 : MonoBehaviour {
         {
             
             Application.LoadLevel("main_menu");
-            int survivalLVL = PlayerPrefs.GetInt("SurLevel");
             PlayerPrefs.SetString("freeAnswer", "");
         }
     }

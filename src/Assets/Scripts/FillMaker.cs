@@ -162,7 +162,6 @@ public class FillMaker : MonoBehaviour {
 			//processing string for array like answer
 			string tx =choices4[MinCount];
 			string[] words = tx.Split(char.Parse(";"));
-			bool m= false;
 			for (int q  = 0;q<words.Length;q++){
 				Debug.Log("W:"+words[q]);
 				
@@ -183,54 +182,34 @@ public class FillMaker : MonoBehaviour {
 		//checking activity
 		if(MinCount<CountScrabble){
 			var C = input1.GetComponent<InputField>();
-			#pragma warning disable
 			C.Select();
-			#pragma warning restore
 			C.text = string.Empty;
 			var C1 = input2.GetComponent<InputField>();
-			#pragma warning disable
 			C1.Select();
-			#pragma warning restore
 			C1.text = string.Empty;
 			var C2 = input3.GetComponent<InputField>();
-			#pragma warning disable
 			C2.Select();
-			#pragma warning restore
 			C2.text = string.Empty;
 			var C3 = input4.GetComponent<InputField>();
-			#pragma warning disable
 			C3.Select();
-			#pragma warning restore
 			C3.text = string.Empty;	
 			var C4 = input5.GetComponent<InputField>();
-			#pragma warning disable
 			C4.Select();
-			#pragma warning restore
 			C4.text = string.Empty;	
 			var C5 = input6.GetComponent<InputField>();
-			#pragma warning disable
 			C5.Select();
-			#pragma warning restore
 			C5.text = string.Empty;
 			var C6 = input7.GetComponent<InputField>();
-			#pragma warning disable
 			C6.Select();
-			#pragma warning restore
 			C6.text = string.Empty;
 			var C7 = input8.GetComponent<InputField>();
-			#pragma warning disable
 			C7.Select();
-			#pragma warning restore
 			C7.text = string.Empty;
 			var C8 = input9.GetComponent<InputField>();
-			#pragma warning disable
 			C8.Select();
-			#pragma warning restore
 			C8.text = string.Empty;
 			var C9 = input10.GetComponent<InputField>();
-			#pragma warning disable
 			C9.Select();
-			#pragma warning restore
 			C9.text = string.Empty;
 
 			MinCount = MinCount +1;

@@ -48,8 +48,7 @@ public class FillIntheBlank : MonoBehaviour
         HintAvail.GetComponent<Text>().text = "x " + PlayerPrefs.GetInt("Hint");
         HintLabel.GetComponent<Text>().text = hint;
         text = text.ToUpper();
-        string ScrambledWord = ScrambleWord(text);
-        getQuestion(ScrambledWord);
+        getQuestion(ScrambleWord(text));
         
 
 
@@ -127,7 +126,6 @@ public class FillIntheBlank : MonoBehaviour
         answertext = answertext + ID;
 
         test.GetComponent<Button>().interactable = false;
-        string[] chars = new string[answertext.Length];
         Label.GetComponent<Text>().text = answertext;
 
     }

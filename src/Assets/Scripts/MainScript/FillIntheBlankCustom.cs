@@ -215,7 +215,6 @@ public class FillIntheBlankCustom : MonoBehaviour
         answertext = answertext + ID;
 
         test.GetComponent<Button>().interactable = false;
-        string[] chars = new string[answertext.Length];
         Label.GetComponent<Text>().text = answertext;
 
     }

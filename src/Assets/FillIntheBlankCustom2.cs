@@ -39,9 +39,9 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 	int MinCount=0;
 	string viewCountUrl="http://quizserver.example/mobile/getScramblequiz.php?";
 
-	List<string> Text = new List<string>();
-	List<string> Text2 = new List<string>();
-	List<string> Text3 = new List<string>();
+	List<string> Words = new List<string>();
+	List<string> Answers = new List<string>();
+	List<string> Hints = new List<string>();
 
 	int score=1;
 
@@ -117,12 +117,12 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 			while(reader.Read())
 			{
 				//text =  answer
-				Text.Add(reader.GetString(1));
+				Words.Add(reader.GetString(1));
 				Debug.Log(reader.GetString(1));
 				//answer
-				Text2.Add(reader.GetString(1));
+				Answers.Add(reader.GetString(1));
 				//question
-				Text3.Add(reader.GetString(2));
+				Hints.Add(reader.GetString(2));
 				CountScrabble=CountScrabble +1;
 			}
 			CountScrabble = CountScrabble - 1;
@@ -135,11 +135,11 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 			dbconn = null;
 		}
 		//just for displaying var text and hint
-		text = Text2[MinCount].ToUpper();
-		hint = Text3[MinCount];
+		text = Answers[MinCount].ToUpper();
+		hint = Hints[MinCount];
 		HintLabel.GetComponent<Text> ().text = hint;
 		Debug.Log (hint);
-		getQuestion (ScrambleWord(Text[MinCount].ToUpper()));
+		getQuestion (ScrambleWord(Words[MinCount].ToUpper()));
 
 	}
 
@@ -153,10 +153,10 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 				Destroy (ParentPanel.transform.GetChild (i).gameObject);
 			}
 			MinCount = MinCount + 1;
-			text = Text2[MinCount].ToUpper();
-			hint = Text3[MinCount];
+			text = Answers[MinCount].ToUpper();
+			hint = Hints[MinCount];
 			HintLabel.GetComponent<Text> ().text = hint;
-			getQuestion (ScrambleWord(Text[MinCount].ToUpper()));
+			getQuestion (ScrambleWord(Words[MinCount].ToUpper()));
 		} else {
 			Application.LoadLevel("OfflineMCQ");
 			Debug.Log("Youre Score"+ PlayerPrefs.GetInt ("ScoreOffline"));
@@ -183,14 +183,14 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 		if (Label.GetComponent <Text> ().text == string.Empty) {
 			return;
 		}else {
-			string lara = PlayerPrefs.GetString("freeAnswer"); 
-			string lara1 = lara + "\n" + text;
+			string sampleAnswers = PlayerPrefs.GetString("freeAnswer"); 
+			string sampleAnswers2 = sampleAnswers + "\n" + text;
 
-			string lara2 = PlayerPrefs.GetString("freeAnswer2"); 
-			string lara3 = lara2 + "\n" + answertext;
+			string yourAnswers = PlayerPrefs.GetString("freeAnswer2"); 
+			string yourAnswers2 = yourAnswers + "\n" + answertext;
 
-			PlayerPrefs.SetString ("freeAnswer",lara1);
-			PlayerPrefs.SetString ("freeAnswer2",lara3);
+			PlayerPrefs.SetString ("freeAnswer",sampleAnswers2);
+			PlayerPrefs.SetString ("freeAnswer2",yourAnswers2);
 
 			if (answertext == text ) {
 				int score = PlayerPrefs.GetInt ("ScoreOffline");

@@ -52,11 +52,11 @@ public class FillIntheBlankSurvival : MonoBehaviour {
 		
 	}
 	void ViewHint(){
-		int Int = PlayerPrefs.GetInt ("Hint");
-		Int -= 1;
+		int hints = PlayerPrefs.GetInt ("Hint");
+		hints -= 1;
 		score -= 100;
 
-		PlayerPrefs.SetInt ("Hint",Int);
+		PlayerPrefs.SetInt ("Hint",hints);
 		HintAvail.GetComponent<Text> ().text = "x "+ PlayerPrefs.GetInt ("Hint");
 		buttonHint.GetComponent<Button>().interactable = false;
 	}
@@ -83,18 +83,18 @@ public class FillIntheBlankSurvival : MonoBehaviour {
 				PanelSuccess.SetActive (true);
 				PanelFailed.SetActive (false);
 
-				int Int = PlayerPrefs.GetInt ("WeLevel");
-				Int += 1;	
+				int level = PlayerPrefs.GetInt ("WeLevel");
+				level += 1;	
 
-				int Int2 = PlayerPrefs.GetInt ("JavaAbility");
-				Int2 += score;
+				int javaAbility = PlayerPrefs.GetInt ("JavaAbility");
+				javaAbility += score;
 
-				int Int3 = PlayerPrefs.GetInt ("Hint");
-				Int3 += 1;		
-				PlayerPrefs.SetInt ("Hint",Int3);
-				PlayerPrefs.SetInt ("JavaAbility",Int2);
+				int hints = PlayerPrefs.GetInt ("Hint");
+				hints += 1;		
+				PlayerPrefs.SetInt ("Hint",hints);
+				PlayerPrefs.SetInt ("JavaAbility",javaAbility);
 
-				PlayerPrefs.SetInt ("WeLevel",Int);
+				PlayerPrefs.SetInt ("WeLevel",level);
 
 				desireNumber = score;
 			} else {

@@ -108,17 +108,17 @@ public class QuestionMaker : MonoBehaviour {
                 scoreupdate++;
                 if (Category[MinCount] == "Analytical")
                 {
-                    int jaNalytical = PlayerPrefs.GetInt("game_Analytical");
-                    jaNalytical++;
-                    PlayerPrefs.SetInt("game_Analytical", jaNalytical);
-                    Debug.Log("Analytical score is " + jaNalytical);
+                    int categoryScore = PlayerPrefs.GetInt("game_Analytical");
+                    categoryScore++;
+                    PlayerPrefs.SetInt("game_Analytical", categoryScore);
+                    Debug.Log("Analytical score is " + categoryScore);
                 }
                 else
                 {
-                    int jaNalytical = PlayerPrefs.GetInt("game_Remembering");
-                    jaNalytical++;
-                    PlayerPrefs.SetInt("game_Remembering", jaNalytical);
-                    Debug.Log("Remembering score is " + jaNalytical);
+                    int categoryScore = PlayerPrefs.GetInt("game_Remembering");
+                    categoryScore++;
+                    PlayerPrefs.SetInt("game_Remembering", categoryScore);
+                    Debug.Log("Remembering score is " + categoryScore);
                 }
                 PlayerPrefs.SetInt("ScoreCustom", scoreupdate);
             }
@@ -131,17 +131,17 @@ public class QuestionMaker : MonoBehaviour {
                 scoreupdate++;
                 if (Category[MinCount] == "Analytical")
                 {
-                    int jaNalytical = PlayerPrefs.GetInt("game_Analytical");
-                    jaNalytical++;
-                    PlayerPrefs.SetInt("game_Analytical", jaNalytical);
-                    Debug.Log("Analytical score is " + jaNalytical);
+                    int categoryScore = PlayerPrefs.GetInt("game_Analytical");
+                    categoryScore++;
+                    PlayerPrefs.SetInt("game_Analytical", categoryScore);
+                    Debug.Log("Analytical score is " + categoryScore);
                 }
                 else
                 {
-                    int jaNalytical = PlayerPrefs.GetInt("game_Remembering");
-                    jaNalytical++;
-                    PlayerPrefs.SetInt("game_Remembering", jaNalytical);
-                    Debug.Log("Remembering score is " + jaNalytical);
+                    int categoryScore = PlayerPrefs.GetInt("game_Remembering");
+                    categoryScore++;
+                    PlayerPrefs.SetInt("game_Remembering", categoryScore);
+                    Debug.Log("Remembering score is " + categoryScore);
                 }
                 PlayerPrefs.SetInt("ScoreCustom", scoreupdate);
             }
@@ -154,17 +154,17 @@ public class QuestionMaker : MonoBehaviour {
                 scoreupdate++;
                 if (Category[MinCount] == "Analytical")
                 {
-                    int jaNalytical = PlayerPrefs.GetInt("game_Analytical");
-                    jaNalytical++;
-                    PlayerPrefs.SetInt("game_Analytical", jaNalytical);
-                    Debug.Log("Analytical score is " + jaNalytical);
+                    int categoryScore = PlayerPrefs.GetInt("game_Analytical");
+                    categoryScore++;
+                    PlayerPrefs.SetInt("game_Analytical", categoryScore);
+                    Debug.Log("Analytical score is " + categoryScore);
                 }
                 else
                 {
-                    int jaNalytical = PlayerPrefs.GetInt("game_Remembering");
-                    jaNalytical++;
-                    PlayerPrefs.SetInt("game_Remembering", jaNalytical);
-                    Debug.Log("Remembering score is " + jaNalytical);
+                    int categoryScore = PlayerPrefs.GetInt("game_Remembering");
+                    categoryScore++;
+                    PlayerPrefs.SetInt("game_Remembering", categoryScore);
+                    Debug.Log("Remembering score is " + categoryScore);
                 }
                 PlayerPrefs.SetInt("ScoreCustom", scoreupdate);
             }

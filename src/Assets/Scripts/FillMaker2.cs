@@ -465,9 +465,9 @@ public class FillMaker2 : MonoBehaviour {
 			int value = PlayerPrefs.GetInt("ScoreOffline");
 			value +=10;
 			if(PlayerPrefs.GetString("Difficulty")=="Survival"){
-				int Saurvivalvalue = PlayerPrefs.GetInt("Survival");
-				Saurvivalvalue +=(10);
-				PlayerPrefs.SetInt("Survival", Saurvivalvalue);
+				int Survivalvalue = PlayerPrefs.GetInt("Survival");
+				Survivalvalue +=(10);
+				PlayerPrefs.SetInt("Survival", Survivalvalue);
 			}else{
 				int Freevalue = PlayerPrefs.GetInt("FreeMode");
 				Freevalue +=(10);

@@ -57,14 +57,14 @@ public class FillIntheBlank : MonoBehaviour
     public string ScrambleWord(string word)
     {
         char[] ScrambledWord = new char[word.Length];
-        int length = 0;
+        int position = 0;
 
         while (word.Length > 0)
         {
             int Index = UnityEngine.Random.Range(0, word.Length);
-            ScrambledWord[length] = word[Index];
+            ScrambledWord[position] = word[Index];
             word = word.Substring(0, Index) + word.Substring(Index + 1);
-            length++;
+            position++;
         }
 
         return new string(ScrambledWord);
@@ -122,10 +122,10 @@ public class FillIntheBlank : MonoBehaviour
     public void OnButtonClick(string Name, string ID)
 
     {
-        GameObject test = GameObject.Find(Name);
+        GameObject clicked = GameObject.Find(Name);
         answertext = answertext + ID;
 
-        test.GetComponent<Button>().interactable = false;
+        clicked.GetComponent<Button>().interactable = false;
         Label.GetComponent<Text>().text = answertext;
 
     }
@@ -137,8 +137,8 @@ public class FillIntheBlank : MonoBehaviour
 
         for (int i = 0; i < text.Length; i++)
         {
-            GameObject test = GameObject.Find(Convert.ToString(i));
-            test.GetComponent<Button>().interactable = true;
+            GameObject clicked = GameObject.Find(Convert.ToString(i));
+            clicked.GetComponent<Button>().interactable = true;
 
         }
         Label.GetComponent<Text>().text = answertext;

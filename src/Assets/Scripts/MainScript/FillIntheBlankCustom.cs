@@ -37,9 +37,9 @@ public class FillIntheBlankCustom : MonoBehaviour
     private float currentNumber;
 
     private string viewCountUrl = "http://quizserver.example/mobile/getScramblequiz.php?";
-    private List<string> Text = new List<string>();
-    private List<string> Text2 = new List<string>();
-    private List<string> Text3 = new List<string>();
+    private List<string> Words = new List<string>();
+    private List<string> Answers = new List<string>();
+    private List<string> Hints = new List<string>();
     private List<string> Category = new List<string>();
 
     private int CountScrabble;
@@ -84,17 +84,17 @@ public class FillIntheBlankCustom : MonoBehaviour
             }
             for (int i = 0; i < N["scores"].Count; i++)
             {
-                Text.Add(N["scores"][i]["scramble_Word"]);
-                Text2.Add(N["scores"][i]["s_word"]);
-                Text3.Add(N["scores"][i]["scramble_Clue"]);
+                Words.Add(N["scores"][i]["scramble_Word"]);
+                Answers.Add(N["scores"][i]["s_word"]);
+                Hints.Add(N["scores"][i]["scramble_Clue"]);
                 Category.Add(N["scores"][i]["category"]);
             }
         }
-            text = Text2[MinCount].ToUpper();
-            hint = Text3[MinCount];
+            text = Answers[MinCount].ToUpper();
+            hint = Hints[MinCount];
             HintLabel.GetComponent<Text>().text = hint;
             Debug.Log(Category[MinCount]);
-            getQuestion(Text[MinCount].ToUpper());
+            getQuestion(Words[MinCount].ToUpper());
         }
 
 
@@ -116,10 +116,10 @@ public class FillIntheBlankCustom : MonoBehaviour
                 Destroy(ParentPanel.transform.GetChild(i).gameObject);
             }
             MinCount = MinCount + 1;
-            text = Text2[MinCount].ToUpper();
-            hint = Text3[MinCount];
+            text = Answers[MinCount].ToUpper();
+            hint = Hints[MinCount];
             HintLabel.GetComponent<Text>().text = hint;
-            getQuestion(Text[MinCount].ToUpper());
+            getQuestion(Words[MinCount].ToUpper());
         }
          else
         {
@@ -134,14 +134,14 @@ public class FillIntheBlankCustom : MonoBehaviour
     public string ScrambleWord(string word)
     {
         char[] ScrambledWord = new char[word.Length];
-        int length = 0;
+        int position = 0;
 
         while (word.Length > 0)
         {
             int Index = UnityEngine.Random.Range(0, word.Length);
-            ScrambledWord[length] = word[Index];
+            ScrambledWord[position] = word[Index];
             word = word.Substring(0, Index) + word.Substring(Index + 1);
-            length++;
+            position++;
         }
 
         return new string(ScrambledWord);
@@ -211,10 +211,10 @@ public class FillIntheBlankCustom : MonoBehaviour
     public void OnButtonClick(string Name, string ID)
 
     {
-        GameObject test = GameObject.Find(Name);
+        GameObject clicked = GameObject.Find(Name);
         answertext = answertext + ID;
 
-        test.GetComponent<Button>().interactable = false;
+        clicked.GetComponent<Button>().interactable = false;
         Label.GetComponent<Text>().text = answertext;
 
     }
@@ -233,8 +233,8 @@ public class FillIntheBlankCustom : MonoBehaviour
 
         for (int i = 0; i < text.Length; i++)
         {
-            GameObject test = GameObject.Find(Convert.ToString(i));
-            test.GetComponent<Button>().interactable = true;
+            GameObject clicked = GameObject.Find(Convert.ToString(i));
+            clicked.GetComponent<Button>().interactable = true;
 
         }
         Label.GetComponent<Text>().text = answertext;

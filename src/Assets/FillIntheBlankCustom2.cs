@@ -37,7 +37,7 @@ public class FillIntheBlankCustom2 : MonoBehaviour {
 	float currentNumber;
 	int CountScrabble=0;
 	int MinCount=0;
-	string viewCountUrl="http://quizserver.example/mobile/getScramblequiz.php?";
+	string viewScrambleUrl="http://quizserver.example/mobile/getScramblequiz.php?";
 
 	List<string> Words = new List<string>();
 	List<string> Answers = new List<string>();

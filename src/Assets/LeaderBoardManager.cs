@@ -10,7 +10,7 @@ public class LeaderBoardManager : MonoBehaviour {
     public GameObject gtxtScore2;
     public GameObject LoadingPanel;
     public GameObject notYetPanel;
-    private string viewLoginUrl = "http://quizportal.example/mobile/getLeaderBoards.php";
+    private string viewLeaderBoardsUrl = "http://quizportal.example/mobile/getLeaderBoards.php";
     private string saveLeaderBoardUrl = "http://quizportal.example/mobile/saveJavaAbility.php?";
     // Use this for initialization
     void Start()
@@ -72,7 +72,7 @@ public class LeaderBoardManager : MonoBehaviour {
     IEnumerator LeaderManager()
     {
         LoadingPanel.SetActive(true);
-        string post_url = viewLoginUrl;
+        string post_url = viewLeaderBoardsUrl;
         Debug.Log(post_url);
         WWW hs_post = new WWW(post_url);
         yield return hs_post;

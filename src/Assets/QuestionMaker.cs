@@ -23,7 +23,7 @@ public class QuestionMaker : MonoBehaviour {
     float currentNumber = 0.0f;
     int CountScrabble = 0;
     int MinCount = 0;
-    string viewCountUrl = "http://quizportal.example/mobile/getMcq.php?";
+    string viewMcqUrl = "http://quizportal.example/mobile/getMcq.php?";
     List<string> question = new List<string>();
     List<string> choicesA = new List<string>();
     List<string> choicesB = new List<string>();
@@ -40,13 +40,13 @@ public class QuestionMaker : MonoBehaviour {
 
     void Start()
     {
-        StartCoroutine(GetScrableActivity(PlayerPrefs.GetInt("act_ID")));
+        StartCoroutine(GetMcqActivity(PlayerPrefs.GetInt("act_ID")));
     }
 #region MySQL
-    IEnumerator GetScrableActivity(int quiz_ID)
+    IEnumerator GetMcqActivity(int quiz_ID)
     {
         LoadingPanel.SetActive(true);
-        string post_url = viewCountUrl + "quiz_ID=" + quiz_ID;
+        string post_url = viewMcqUrl + "quiz_ID=" + quiz_ID;
         WWW hs_post = new WWW(post_url);
         yield return hs_post;
         if (hs_post.error != null)

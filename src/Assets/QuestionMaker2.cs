@@ -24,7 +24,7 @@ public class QuestionMaker2 : MonoBehaviour {
     float currentNumber = 0.0f;
     int CountScrabble = 0;
     int MinCount = 0;
-    string viewCountUrl = "http://quizmirror.example/mobile/getMcq.php?";
+    string viewMcqUrl = "http://quizmirror.example/mobile/getMcq.php?";
     List<string> question = new List<string>();
     List<string> choicesA = new List<string>();
     List<string> choicesB = new List<string>();

@@ -21,7 +21,7 @@ public class Result : MonoBehaviour {
 
     public int game_Analytical = 0;
     public int game_Remembering = 0;
-    string viewCountUrl = "http://learnquiz.example/mobile/saveScore.php?";
+    string saveScoreUrl = "http://learnquiz.example/mobile/saveScore.php?";
 
     // Use this for initialization
     void Start()
@@ -39,13 +39,13 @@ public class Result : MonoBehaviour {
         Debug.Log(PlayerPrefs.GetString("club_ID"));
         Debug.Log(PlayerPrefs.GetString("stud_dataID"));
         
-        StartCoroutine(GetScrableActivity(""+ PlayerPrefs.GetInt("act_ID")));
+        StartCoroutine(SaveActivityScore(""+ PlayerPrefs.GetInt("act_ID")));
     }
 
-    IEnumerator GetScrableActivity(string quiz_ID)
+    IEnumerator SaveActivityScore(string quiz_ID)
     {
         LoadingPanel.SetActive(true);
-        string post_url = viewCountUrl + "quiz_ID=" + quiz_ID + "&act_ID=" + act_ID + "&club_ID=" + club_ID + "&stud_ID=" + stud_ID + "&attempt_num=" + attempt_num + "&attempt_score=" + attempt_score + "&category=" + category + "&game_Remembering=" + game_Remembering + "&game_Analytical=" + game_Analytical;
+        string post_url = saveScoreUrl + "quiz_ID=" + quiz_ID + "&act_ID=" + act_ID + "&club_ID=" + club_ID + "&stud_ID=" + stud_ID + "&attempt_num=" + attempt_num + "&attempt_score=" + attempt_score + "&category=" + category + "&game_Remembering=" + game_Remembering + "&game_Analytical=" + game_Analytical;
 
         Debug.Log(post_url);
 

@@ -11,21 +11,21 @@ public class CheckActivity : MonoBehaviour
     public GameObject buttonPrefab;
 
     public Transform ParentPanel;
-    private string viewCountUrl = "http://quizserver.example/mobile/getActivity.php?";
+    private string viewActivityUrl = "http://quizserver.example/mobile/getActivity.php?";
     private string checkItemUrl = "http://quizserver.example/mobile/getCount.php?";
     private string checkAttemptUrl = "http://quizserver.example/mobile/getAttempt.php?";
     // Start is called before the first frame update
     void Start()
     {
 
-        InvokeRepeating("LaunchProjectile", 1f, 10f);
+        InvokeRepeating("LoadActivities", 1f, 10f);
     }
-    void LaunchProjectile()
+    void LoadActivities()
     {
         
         StartCoroutine(GetActivity(PlayerPrefs.GetString("stud_dataID")));
     }
-    IEnumerator GetActivity(string clubCode)
+    IEnumerator GetActivity(string studID)
 
     {
       int childs = ParentPanel.childCount;
@@ -34,7 +34,7 @@ public class CheckActivity : MonoBehaviour
             Destroy(ParentPanel.GetChild(a).gameObject);
         }
         LoadingPanel.SetActive(true);
-        string post_url = viewCountUrl + "stud_dataID=" + clubCode ;
+        string post_url = viewActivityUrl + "stud_dataID=" + studID ;
         WWW hs_post = new WWW(post_url);
         yield return hs_post;
 

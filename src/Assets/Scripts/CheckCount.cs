@@ -10,9 +10,9 @@ public class CheckCount : MonoBehaviour
     void Start()
     {
 
-        StartCoroutine(PostScores("18050"));
+        StartCoroutine(GetCount("18050"));
     }
-    IEnumerator PostScores(string clubCode)
+    IEnumerator GetCount(string clubCode)
 
     {
         LoadingPanel.SetActive(true);

@@ -4,7 +4,7 @@ public class Connection
     public static string email;
     public static string groupCode;
     public static int score;
-    public static int javability;
+    public static int javaAbility;
 
     public static bool isLoggedIn
     {
@@ -17,6 +17,6 @@ public class Connection
         email = null;
         groupCode = null;
         score = 0;
-        javability = 0;
+        javaAbility = 0;
     }
 }

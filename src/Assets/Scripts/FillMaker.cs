@@ -15,7 +15,7 @@ public class FillMaker : MonoBehaviour {
 	private int CountScrabble;
 	private int MinCount;
 	public string answertext;
-	private string viewCountUrl = "http://quizserver.example/mobile/getFillCode.php?";
+	private string viewFillCodeUrl = "http://quizserver.example/mobile/getFillCode.php?";
 	private List<string> question = new List<string>();
 	private List<string> choices1 = new List<string>();
 	private List<string> choices2 = new List<string>();
@@ -36,7 +36,7 @@ public class FillMaker : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(GetScrableActivity(PlayerPrefs.GetInt("act_ID")));
+		StartCoroutine(GetFillCodeActivity(PlayerPrefs.GetInt("act_ID")));
 		Debug.Log("Analytical score is "+ PlayerPrefs.GetInt("game_Analytical"));
 		Debug.Log("Remembering score is "+ PlayerPrefs.GetInt("game_Remembering"));
 	}
@@ -49,13 +49,13 @@ public class FillMaker : MonoBehaviour {
 	}
 
 	//function to get from backend data
-	IEnumerator GetScrableActivity(int quiz_ID)
+	IEnumerator GetFillCodeActivity(int quiz_ID)
 	{
 
 		LoadingPanel.SetActive(true);
 
 		//Loading the questions
-		string post_url = viewCountUrl  +"quiz_ID="+quiz_ID;
+		string post_url = viewFillCodeUrl  +"quiz_ID="+quiz_ID;
 		// Post the URL to the site and create a download object to get the result.
 		WWW hs_post = new WWW(post_url);
 		yield return hs_post; // Wait until the download is done

@@ -29,7 +29,7 @@ public class FillMaker2 : MonoBehaviour {
 	IDbConnection dbconn;
 	IDbCommand dbcmd;
 	
-	private string viewCountUrl = "http://quizmirror.example/mobile/getFillCode.php?";
+	private string viewFillCodeUrl = "http://quizmirror.example/mobile/getFillCode.php?";
 	private List<string> question = new List<string>();
 	private List<string> choices1 = new List<string>();
 	private List<string> choices2 = new List<string>();

@@ -41,7 +41,7 @@ public class mcq_provider : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("stud_dataID", Connection.id);
         form.AddField("stud_Score", Connection.score);
-        form.AddField("stud_javaBility", Connection.javability + 15);
+        form.AddField("stud_javaBility", Connection.javaAbility + 15);
 
         WWW data = new WWW("https://learnquiz.example/code2learn/mcq_score.php", form);
 

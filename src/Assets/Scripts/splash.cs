@@ -50,10 +50,10 @@ public class splash : MonoBehaviour {
             PlayerPrefs.SetInt("FreeMode", 0);
         }
 
-        StartCoroutine(Example());
+        StartCoroutine(OpenMainMenu());
     }
 
-    IEnumerator Example()
+    IEnumerator OpenMainMenu()
     {
         yield return new WaitForSeconds(2);
         SceneManager.LoadScene("main_menu");

@@ -36,7 +36,7 @@ public class FillIntheBlankCustom : MonoBehaviour
     private float initialNumber;
     private float currentNumber;
 
-    private string viewCountUrl = "http://quizserver.example/mobile/getScramblequiz.php?";
+    private string viewScrambleUrl = "http://quizserver.example/mobile/getScramblequiz.php?";
     private List<string> Words = new List<string>();
     private List<string> Answers = new List<string>();
     private List<string> Hints = new List<string>();
@@ -53,16 +53,16 @@ public class FillIntheBlankCustom : MonoBehaviour
         PlayerPrefs.SetInt("game_Analytical", 0);
         PlayerPrefs.SetInt("game_Remembering", 0);
 
-        StartCoroutine(GetScrableActivity(PlayerPrefs.GetInt("act_ID")));
+        StartCoroutine(GetScrambleActivity(PlayerPrefs.GetInt("act_ID")));
 
     }
 
 
 
-    IEnumerator GetScrableActivity(int quiz_ID)
+    IEnumerator GetScrambleActivity(int quiz_ID)
     {
         LoadingPanel.SetActive(true);
-        string post_url = viewCountUrl + "quiz_ID=" + quiz_ID;
+        string post_url = viewScrambleUrl + "quiz_ID=" + quiz_ID;
         WWW hs_post = new WWW(post_url);
         yield return hs_post;
         

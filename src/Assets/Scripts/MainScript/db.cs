@@ -40,7 +40,7 @@ public class db : MonoBehaviour
 
     }
 
-    void Deletvalue(int id)
+    void Deletevalue(int id)
     {
         using (dbconn = new SqliteConnection(conn))
         {
